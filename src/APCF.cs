@@ -738,6 +738,8 @@ namespace Advanced_Patch_Conflict_Finder
 			this.filesList.Name = "filesList";
 			this.filesList.Size = new System.Drawing.Size(316, 169);
 			this.filesList.TabIndex = 12;
+			this.filesList.MouseEnter += new System.EventHandler(this.HelpTextPatches);
+			this.filesList.MouseLeave += new System.EventHandler(this.HelpTextClear);
 			// 
 			// APCF
 			// 
