@@ -260,7 +260,8 @@ namespace Advanced_Patch_Conflict_Finder
 				}
 			});
 			// Count is read on every pass, so intersections appended inside the loop are compared
-			// against the other ranges as well.
+			// against the other ranges as well. Once slot i changes, j starts over, so the range
+			// now in slot i is compared with every later range.
 			for (int i = 0; i < ranges.Count; i++)
 			{
 				for (int j = i + 1; j < ranges.Count; j++)
@@ -302,6 +303,7 @@ namespace Advanced_Patch_Conflict_Finder
 							}
 							else ranges[j] = oldRangeJ;
 							ranges.Add(intersection);
+							j = i;
 						}
 					}
 				}

@@ -237,6 +237,25 @@ namespace Advanced_Patch_Conflict_Finder.Tests
 		}
 
 		[Fact]
+		public void OverlapIsFoundWhateverTheOrderOfTheList()
+		{
+			string folder = NewFolder();
+			WritePatch(Path.Combine(folder, "a.ips"), 0x05, 2);
+			WritePatch(Path.Combine(folder, "b.ips"), 0x00, 3);
+			WritePatch(Path.Combine(folder, "c.ips"), 0x00, -11);
+			using (APCF form = Open())
+			{
+				Find<TextBox>(form, "dirTextBox").Text = folder + "\\";
+				CheckedListBox list = Find<CheckedListBox>(form, "filesList");
+				foreach (string name in new[] { "a.ips", "b.ips", "c.ips" })
+					list.Items.Add(name, true);
+				Find<Button>(form, "startButton").PerformClick();
+				Assert.Equal(new[] { "0x000000 - 0x000002 b.ips,c.ips", "0x000003 - 0x000004 c.ips", "0x000005 - 0x000006 a.ips,c.ips", "0x000007 - 0x00000A c.ips" }, Tree(form));
+				Message("Conflict report generated");
+			}
+		}
+
+		[Fact]
 		public void SaveWritesTheReport()
 		{
 			string folder = NewFolder();
