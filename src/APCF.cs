@@ -354,7 +354,6 @@ namespace Advanced_Patch_Conflict_Finder
 		private void RemoveFilterPlaceholder(object sender, EventArgs e)
 		{
 			if (!filterPlaceholderOn) return;
-			suppressRefresh = true;
 			filterPlaceholderOn = false;
 			filterTextBox.ForeColor = System.Drawing.SystemColors.WindowText;
 			filterTextBox.Text = String.Empty;
@@ -365,7 +364,6 @@ namespace Advanced_Patch_Conflict_Finder
 			filterPlaceholderOn |= String.IsNullOrEmpty(filterTextBox.Text);
 			if (filterPlaceholderOn)
 			{
-				suppressRefresh = true;
 				filterTextBox.ForeColor = System.Drawing.SystemColors.GrayText;
 				filterTextBox.Text = filterPlaceholderText;
 			}
@@ -533,6 +531,7 @@ namespace Advanced_Patch_Conflict_Finder
 			this.refreshListToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
 			this.refreshListToolStripMenuItem.Size = new System.Drawing.Size(203, 22);
 			this.refreshListToolStripMenuItem.Text = "Refresh list";
+			this.refreshListToolStripMenuItem.Click += new System.EventHandler(this.RefreshIPSList);
 			// 
 			// findConflictsToolStripMenuItem
 			// 

@@ -296,5 +296,20 @@ namespace Advanced_Patch_Conflict_Finder.Tests
 			Assert.Equal("Advanced Patch Conflict Finder v1.0 by Example Author", accepted.Controls[0].Text);
 			Assert.True(form.IsDisposed);
 		}
+
+		[Fact]
+		public void RefreshListsANewPatchAfterTheFilterBoxWasUsed()
+		{
+			string folder = NewFolder();
+			WritePatch(Path.Combine(folder, "a.ips"), 0, 1);
+			using (APCF form = Open())
+			{
+				TypeInto(form, "dirTextBox", folder);
+				TypeInto(form, "filterTextBox", "ips");
+				WritePatch(Path.Combine(folder, "b.ips"), 0, 1);
+				Menu(form, "refreshListToolStripMenuItem").PerformClick();
+				Assert.Equal(new[] { "a.ips", "b.ips" }, Listed(form));
+			}
+		}
 	}
 }
