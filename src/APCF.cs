@@ -49,10 +49,11 @@ namespace Advanced_Patch_Conflict_Finder
 		{
 			if (DirChooser.ShowDialog() == DialogResult.OK)
 			{
-				// Setting the text right after this fires TextChanged, which clears the block, so
-				// the refresh below always runs.
+				// The block set here is cleared after the text is set, as TextChanged doesn't fire
+				// when the same directory is chosen again, so the refresh below always runs.
 				RemoveDirectoryPlaceholder(sender, e);
 				dirTextBox.Text = DirChooser.SelectedPath + "\\";
+				suppressRefresh = false;
 				RefreshIPSList(sender, e);
 			}
 		}
